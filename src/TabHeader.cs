@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TabHeader : MonoBehaviour
+{
+    public GameObject activeLook;
+
+    public void setActive(bool active)
+    {
+        activeLook.SetActive(active);
+    }
+}
