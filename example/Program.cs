@@ -15,7 +15,12 @@ while ((line = Console.ReadLine()) != null)
         continue;
     }
     SongUI row = words.Length == 2 ? scene.row(words[1]) : null;
-    switch (words.Length == 2 && row == null ? "" : words[0] + " " + words.Length)
+    if (words.Length == 2 && row == null)
+    {
+        Console.WriteLine("No row " + words[1] + " on screen.");
+        continue;
+    }
+    switch (words[0] + " " + words.Length)
     {
         case "all 1":
             scene.listSongController.loadListSong(ListSongController.ALL_SONGS);
@@ -38,7 +43,7 @@ while ((line = Console.ReadLine()) != null)
             row.viewAdsToUnlock();
             break;
         default:
-            Console.WriteLine(words.Length == 2 && row == null ? "No row " + words[1] + " on screen." : "Unknown command: " + line + " (all, fav, back, play N, like N, unlock N)");
+            Console.WriteLine("Unknown command: " + line + " (all, fav, back, play N, like N, unlock N)");
             continue;
     }
     Component.RunFrame();

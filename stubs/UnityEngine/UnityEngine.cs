@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, which no registry serves: only the members that src/ and the
 // example call. Objects, components and their lifecycle (Awake, OnEnable, OnDisable, Start, Update)
-// run as in Unity; the host program runs the frames with MonoBehaviour.RunFrame.
+// run as in Unity; the host program runs the frames with Component.RunFrame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +21,8 @@ namespace UnityEngine
         {
             var map = new Dictionary<Object, Object>();
             copyTree(original as GameObject ?? ((Component)(Object)original).gameObject, map);
-            var copies = map.Values.OfType<Component>().ToList();
+            // A copy's Transform is made with its GameObject: only the cloned components are attached.
+            var copies = map.Values.OfType<Component>().Where(component => !(component is Transform)).ToList();
             foreach (Component copy in copies)
             {
                 for (Type type = copy.GetType(); type != null; type = type.BaseType)
