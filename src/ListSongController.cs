@@ -84,8 +84,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
 
     /// <summary>
     /// Song ids in list order. This order decides the previous song used for unlocking and which
-    /// songs are the default unlocks. Some ids appear twice, and UpdateNewSongData adds each entry,
-    /// duplicates included.
+    /// songs are the default unlocks. Each id is listed once.
     /// </summary>
     public static string[] listSongIds = {
 		"one-direction_what-makes-you-beautiful",
@@ -431,7 +430,6 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
 "zayn_like-i-would",
 "zayn_dusk-till-dawn",
 "zayn_fool-for-you",
-"zayn_i-dont-wanna-live-forever",
 "zayn_let-me",
 "zayn_still-got-time",
 "adele_someone-like-you",
@@ -484,8 +482,6 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
 "britney-spears_make-me",
 "jason-derulo_colors",
 "knaan_wavin-flag",
-"shakira_dare",
-"shakira_waka-waka-this-time-for-africa"
 	};
 
     /// <summary>

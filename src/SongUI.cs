@@ -129,19 +129,21 @@ public class SongUI : EnhancedScrollerCellView
             }
         }
         else{
+             // The row may show another song by the time the ad ends, so the song is kept here.
+             string adSongID = songID;
              AdsManager.ins.ShowRewardedAd(() => {
-                int numAds = GameStatic.ins.getNumberAdsOfSong(songID) + 1;
-                GameStatic.ins.setNumberAdsOfSong(songID, numAds);
+                int numAds = GameStatic.ins.getNumberAdsOfSong(adSongID) + 1;
+                GameStatic.ins.setNumberAdsOfSong(adSongID, numAds);
                 int numAdsRemain = 3 - numAds;
                 if (numAdsRemain <= 0)
                 {
-                    GameStatic.ins.setSongStatus(songID, 1);
+                    GameStatic.ins.setSongStatus(adSongID, 1);
                     updateSongStatus(true, numAdsRemain);
-                    GameStatic.ins.mainUI.unlockSongID = songID;
+                    GameStatic.ins.mainUI.unlockSongID = adSongID;
                     GameStatic.ins.mainUI.checkAndShowUnlockSong();
                     GameStatic.ins.mainUI.listSongController.loadListSong(GameStatic.ins.mainUI.listSongController.currentTab);
                 }
-                else
+                else if (songID == adSongID)
                 {
                     updateSongStatus(false, numAdsRemain);
                 }
