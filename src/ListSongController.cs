@@ -71,7 +71,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
                 }
                 Debug.Log("Set up song data success, num song " + songData.listSong.Count);
                 // Rebuilds the all-songs tab so the statuses just set show at once.
-                loadListSong(1);
+                loadListSong(ALL_SONGS);
             }
         }
     }
