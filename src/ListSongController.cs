@@ -597,8 +597,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
         var songObj = listSongs[dataIndex];
         if (songObj.id.Equals("text_notice"))
         {
-            SongUI notice = scroller.GetCellView(textNoticeSongPrefab) as SongUI;
-            return notice;
+            return scroller.GetCellView(textNoticeSongPrefab);
         }
         else
         {
