@@ -24,7 +24,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
     /// Position of the notice row in listSongs. 9999 means no notice row, so every cell keeps the
     /// +1 display offset and none gets the short height.
     /// </summary>
-    private int index = 9999;
+    private int noticeIndex = 9999;
 
     void Start()
     {
@@ -524,7 +524,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
         listSongs.Clear();
         // Reset so no height or index offset from an earlier build carries over, for example into
         // the favourites tab, which adds no notice.
-        index = 9999;
+        noticeIndex = 9999;
         int firstLockSong = 0;
         switch (listSongType)
         {
@@ -545,7 +545,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
                         // added before the song, so it sits at index i and the song at i+1.
                         if(!isUnlock && star < 2 && numAdsRemain > 0 && GameStatic.getHighScoreStar(songData.listSong[i - 1].id) < 2){
                             indexLock = i;
-                            index = i;
+                            noticeIndex = i;
                             listSongs.Add(new Song("text_notice", string.Empty,string.Empty,false));   
                         }
                     }
@@ -610,7 +610,7 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
             // Number shown on the row. Rows before the notice show dataIndex+1. Rows after it
             // already sit one higher because of the notice, so they show dataIndex. Example:
             // notice at 4, so data index 3 shows "4" and data index 5 shows "5".
-            var index = dataIndex >= this.index ? dataIndex : dataIndex + 1;
+            var index = dataIndex >= noticeIndex ? dataIndex : dataIndex + 1;
             var isUnlock = GameStatic.ins.isSongUnlock(songObj.id);
             songUI.SetInfo(index.ToString(), songObj.songName, songObj.singer, star, songObj.id, numAdsRemain, isFavorite, isUnlock);
             return songUI;
@@ -624,8 +624,8 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
 
     public float GetCellViewSize(EnhancedScroller scroller, int dataIndex)
     {
-        // The notice row is 200 high and song rows are 276. When index is 9999, no row matches.
-        return index == dataIndex ? 200 : 276;
+        // The notice row is 200 high and song rows are 276. When noticeIndex is 9999, no row matches.
+        return noticeIndex == dataIndex ? 200 : 276;
     }
 
     /// <summary>
