@@ -707,19 +707,17 @@ public class ListSongController : MonoBehaviour, IEnhancedScrollerDelegate
     void RandomListSong()
     {
         List<string> list = new List<string>(listSongIds);
-        List<string> list2 = new List<string>();
         string str = "";
         while (list.Count > 0)
         {
-            int id = UnityEngine.Random.Range(0, list.Count);
-            list2.Add(list[id]);
-            str += "\"" + list[id] + "\",";
+            int randomIndex = UnityEngine.Random.Range(0, list.Count);
+            str += "\"" + list[randomIndex] + "\",";
             // Adds a line break about every ten ids, based on how many are left.
             if (list.Count % 10 == 9)
             {
                 str += "\n";
             }
-            list.RemoveAt(id);
+            list.RemoveAt(randomIndex);
         }
         Debug.Log(str);
 
